@@ -341,7 +341,7 @@ public class AdsIntersManager : MonoBehaviour
 		yield return new WaitForSeconds(fWInterVal1);
 		
 		//最初の広告表示
-		if(WIntersAdNetworkAndroid1 == AdDataType.enumWIntersAndroid.IM)
+		if(WIntersAdNetworkAndroid1 == AdDataType.enumWIntersAndroid.imobile)
 		{
 			gcAdsMng.strImIconTest += ":IM1:";
 			setShowImInters(0.0f);
@@ -363,7 +363,7 @@ public class AdsIntersManager : MonoBehaviour
 		{
 			yield return new WaitForSeconds(fWInterVal2);
 			//最初の広告が表示されたら2度目の表示
-			if(WIntersAdNetworkAndroid2 == AdDataType.enumWIntersAndroid.IM)
+			if(WIntersAdNetworkAndroid2 == AdDataType.enumWIntersAndroid.imobile)
 			{
 				gcAdsMng.strImIconTest += ":IM2:";
 				setShowImInters(0.0f);
