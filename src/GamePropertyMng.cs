@@ -199,6 +199,14 @@ public class GamePropertyMng : MonoBehaviour
 	//登場食材の見た目の調整用
 	float fCYPosDiff = -25;
 
+	//共通Script・壁の取得と食べ物のスペック設定
+	private void Awake()
+	{
+		gcPP = GameObject.FindGameObjectWithTag("AppMng").gameObject.GetComponent<PPMng>();
+		goWallTop = GameObject.Find("WallTop");
+		goWallDown = GameObject.Find("WallDown");
+		setFoodSpec();
+	}
 
 	//経験値が次のレベルに達するために必要な経験値を取得する
 	public void getNextLvExp()

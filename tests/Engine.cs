@@ -21,6 +21,24 @@ public abstract class EngineTest : IDisposable
 		Console.SetOut(swOut);
 	}
 
+	// Builds the example's scene and runs its first frames.
+	protected AdsManager StartAds(string strRatesUrl)
+	{
+		AdsManager gcAds = ExampleScene.Build(strRatesUrl);
+		EngineHost.Run(0.5f);
+		return gcAds;
+	}
+
+	// A rates folder as the server holds it; the CSV as a spreadsheet exports it, with CRLF line ends.
+	protected string WriteRates(string strVer, params string[] arrRow)
+	{
+		string strDir = Path.Combine(strDataDir, "server");
+		Directory.CreateDirectory(strDir);
+		File.WriteAllText(Path.Combine(strDir, "AndroidVer.txt"), strVer);
+		File.WriteAllText(Path.Combine(strDir, "Android.csv"), "Refresh,Adfurikun,imobile,nend,Aid,Interval1,Interval2,Type,No\r\n" + string.Join("\r\n", arrRow) + "\r\n");
+		return "file://" + strDir;
+	}
+
 	protected string strOutput
 	{
 		get { return swOut.ToString(); }
