@@ -119,6 +119,7 @@ public class AdsBannerManager : MonoBehaviour {
 					iBannerNendRate +
 					iBannerImRate;
 		} else if ( gameObject.name == "AdsBannerManager1" || gameObject.name == "AdsBannerManager1(Clone)" ) {
+			bUseBannerAdfuri	= true;
 			setShowAdfuriBanner( true );
 		}
 		goTmp		= null;

@@ -273,7 +273,7 @@ public class AdsIconManager : MonoBehaviour {
 		if ( !bImIconPrepara ) {
 			bImIconPrepara		= true;
 			// 配信保留中のものがあった場合は、Statusチェンジを行わせない
-			if ( !gcAdsMng.bAdAwake || !gcAdsMng.bAwakeLastIconView[ iIconImViewNum - 1 ] ) {
+			if ( !gcAdsMng.bAdAwake || !gcAdsMng.bAwakeLastIconView[ iImIconNo - 1 ] ) {
 				setShowImIcon(false);
 			}
 			gcAdsMng.setImIconParam();
@@ -282,7 +282,7 @@ public class AdsIconManager : MonoBehaviour {
 	}
 	IEnumerator scimobileSdkAdsSpotDidReady () {
 		yield return new WaitForSeconds( 1.0f );
-		if ( !gcAdsMng.bAdAwake || !gcAdsMng.bAwakeLastIconView[ iIconImViewNum - 1 ] ) {
+		if ( !gcAdsMng.bAdAwake || !gcAdsMng.bAwakeLastIconView[ iImIconNo - 1 ] ) {
 			setShowImIcon(false);
 		}
 	}
@@ -297,7 +297,7 @@ public class AdsIconManager : MonoBehaviour {
 		if ( !bImFirstShow ) {
 			bImFirstShow		= true;
 			// 配信保留中のものがあった場合は、Statusチェンジを行わせない
-			if ( !gcAdsMng.bAdAwake || !gcAdsMng.bAwakeLastIconView[ iIconImViewNum - 1 ] ) {
+			if ( !gcAdsMng.bAdAwake || !gcAdsMng.bAwakeLastIconView[ iImIconNo - 1 ] ) {
 				setShowImIcon(false);
 			}
 		}
