@@ -709,6 +709,8 @@ public class AdsManager : MonoBehaviour
 	
 	public void testPlayerPrefsDeleteAll()
 	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.Save();
 	}
 	
 	//シングルトン

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -42,6 +43,12 @@ public abstract class EngineTest : IDisposable
 	protected string strOutput
 	{
 		get { return swOut.ToString(); }
+	}
+
+	// How many times a line was printed.
+	protected int Count(string strLine)
+	{
+		return Regex.Matches(strOutput, Regex.Escape(strLine)).Count;
 	}
 
 	public void Dispose()
