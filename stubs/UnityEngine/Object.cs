@@ -26,13 +26,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if (go == null)
-			{
-				obj.bDestroyed = true;
-				((Component)obj).gameObject.listComponent.Remove((Component)obj);
-				return;
-			}
+			GameObject go = (GameObject)obj;
 			go.bDestroyed = true;
 			foreach (Component comp in go.listComponent)
 			{
@@ -125,11 +119,6 @@ namespace UnityEngine
 		public GameObject gameObject
 		{
 			get { return this; }
-		}
-
-		public bool activeSelf
-		{
-			get { return bActive; }
 		}
 
 		// Awake runs at once on an active object, and on the first SetActive(true) on an inactive one.
