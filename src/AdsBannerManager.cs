@@ -328,6 +328,7 @@ public class AdsBannerManager : MonoBehaviour {
 			Hide();
 		}
 		bBannerShow			= true;
+		CancelInvoke("setBannerDispersion");
 		setBannerDispersion();
 	}
 	public void	setBannerDispersion() {
@@ -407,7 +408,9 @@ public class AdsBannerManager : MonoBehaviour {
 				if ( strNowBanner != strPrevBanner ) {
 					setShowImBanner( true );
 				}
-				strPrevBanner			= "i-mobile";
+				// Until i-mobile is ready setShowImBanner shows a fallback and names it in
+				// strNowBanner, so the next pick hides the banner that is really shown.
+				strPrevBanner			= strNowBanner;
 				break;
 			case "nend":					// nendバナー表示
 				iBannerNendViewNum++;

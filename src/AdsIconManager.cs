@@ -350,6 +350,7 @@ public class AdsIconManager : MonoBehaviour {
 			Hide();
 		}
 		bIconShow			= true;
+		CancelInvoke("setIconDispersion");
 		setIconDispersion();
 	}
 	public void	setIconDispersion() {

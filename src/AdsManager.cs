@@ -199,7 +199,9 @@ public class AdsManager : MonoBehaviour
 		{
 			yield return null;
 		}
-		if (!string.IsNullOrEmpty(wwwVer.error)) 
+		// A version text that is not an integer counts as a failed fetch.
+		int iNewFileVer;
+		if (!string.IsNullOrEmpty(wwwVer.error) || !int.TryParse(wwwVer.text, out iNewFileVer)) 
 		{
 			AdAwake();
 			yield break;
@@ -207,9 +209,7 @@ public class AdsManager : MonoBehaviour
 		
 		//取得できたVerと比較して新しいのがあったら取得しに行く＋取得出来なかったら最新のCacheを取得
 		bool bLoadSucces = false;
-	    // int.Parse throws on a version text that is not an integer. That ends the coroutine
-	    // before AdAwake is ever called.
-	    if( int.Parse(wwwVer.text) <= iFileVer)//更新なかった場合
+	    if( iNewFileVer <= iFileVer)//更新なかった場合
 	    {
 	    	// The cache is read only when the remote version is not newer. A missing cache file
 	    	// falls through to the download.

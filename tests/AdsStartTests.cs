@@ -119,6 +119,12 @@ public class RateFileTests : EngineTest
 
 		Assert.True(StartAds("file://" + strDir).bAdAwake);
 		Assert.Equal(0, PlayerPrefs.GetInt("AdRateVer"));
+
+		// A version that is not a number, such as an error page served as a success.
+		EngineHost.Clear();
+		File.WriteAllText(Path.Combine(strDir, "AndroidVer.txt"), "<html>");
+
+		Assert.True(StartAds("file://" + strDir).bAdAwake);
 	}
 }
 

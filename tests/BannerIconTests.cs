@@ -48,6 +48,37 @@ public class BannerTests : EngineTest
 	}
 
 	[Fact]
+	public void AShowWhileShowingKeepsOneRefreshTimer()
+	{
+		AdsManager gcAds = StartAds(null);
+		AdsBannerManager gcBanner = gcAds.C_AdBanner[1].gcAdBanner;
+
+		gcAds.testBannerShow(new string[] { "2" });
+		gcAds.testBannerShow(new string[] { "2" });
+		EngineHost.Run(30f);
+
+		Assert.Equal(3, Views(gcBanner));
+	}
+
+	[Fact]
+	public void TheFallbackForAnImobilePickNotYetReadyIsHiddenOnTheNextPick()
+	{
+		AdsManager gcAds = ExampleScene.Build(WriteRates("1", "30,1,1,1,0,0,0,Banner,1"));
+		AdsBannerManager gcBanner = gcAds.C_AdBanner[0].gcAdBanner;
+		// Adfurikun and nend counted as seen, so the first pick is i-mobile and the next is nend.
+		gcBanner.iBannerAdfuriViewNum = 1;
+		gcBanner.iBannerNendViewNum = 1;
+		EngineHost.Run(0.5f);
+		Assert.Equal(1, gcBanner.iBannerImViewNum);
+		gcBanner.iBannerNendViewNum = 0;
+
+		EngineHost.Run(30f);
+
+		Assert.Equal(1, gcBanner.iBannerNendViewNum);
+		Assert.True(strOutput.LastIndexOf("Adfurikun hideBannerAd 0") > strOutput.LastIndexOf("Adfurikun showBannerAd 0"));
+	}
+
+	[Fact]
 	public void AnImobilePickAfterReadyAndShowMakesItsControlVisible()
 	{
 		AdsManager gcAds = StartAds(WriteRates("1", "30,0,1,0,0,0,0,Banner,2"));
@@ -88,6 +119,19 @@ public class IconTests : EngineTest
 
 		Assert.Equal(2, gcIcon.iIconImViewNum);
 		Assert.Equal(1, gcIcon.iIconNendViewNum);
+	}
+
+	[Fact]
+	public void AShowWhileShowingKeepsOneRefreshTimer()
+	{
+		AdsManager gcAds = StartAds(null);
+		AdsIconManager gcIcon = gcAds.C_AdIcon[0].gcAdIcon;
+
+		gcAds.testIconShow(new string[] { "1" });
+		gcAds.testIconShow(new string[] { "1" });
+		EngineHost.Run(30f);
+
+		Assert.Equal(3, gcIcon.iIconImViewNum + gcIcon.iIconNendViewNum);
 	}
 
 	[Fact]
