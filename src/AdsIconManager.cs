@@ -164,8 +164,8 @@ public class AdsIconManager : MonoBehaviour {
 		}
 		gcNendAdIcon.margin.bottom				= iMarginTmpB;
 		gcNendAdIcon.margin.top					= iMarginTmpT;
-		gcNendAdIcon.margin.left				= (float)iIconMarginLeftCommon;
-		gcNendAdIcon.margin.right				= (float)iIconMarginRightCommon;
+		gcNendAdIcon.margin.left				= iIconMarginLeftCommon;
+		gcNendAdIcon.margin.right				= iIconMarginRightCommon;
 		int iSpaceSize							= 0;
 		if ( IconWPosCommon == AdDataType.enumAdWPosProperty.CENTER ) {
 			// For centred icons the width not taken by the icons is split into a left gap per

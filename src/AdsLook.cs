@@ -138,15 +138,15 @@ public class AdsLook	: MonoBehaviour
 		//背景黒枠
 		UnityEngine.GUI.Box(
 			new Rect(5, 5, 
-			     (int)(Screen.width - 10), 
+			     Screen.width - 10, 
 			     (int)(guiLabelStyle.fontSize * (iPrintLineCount*1.2f) + 5 )), 
 			string.Empty);
 
 		//文字入力とラベルの大きさを同じにして、ラベル上に文字枠が出るのを防げた
 		UnityEngine.GUI.Label( 
 			new Rect(10, 5, 
-			     (int)(Screen.width), 
-			     (int)(Screen.height)) 
+			     Screen.width, 
+			     Screen.height) 
 			, tstrCreateText.ToString(), guiLabelStyle);
 	}
 }

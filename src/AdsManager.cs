@@ -111,7 +111,7 @@ public class AdsManager : MonoBehaviour
 			// and the margin is (int)(75 - 50) / 2 = 12.
 			if(iWDensity > 320)
 			{
-				fRatioCalc = (float)iWDensity / 320f;
+				fRatioCalc = iWDensity / 320f;
 				iAddMarginTop = (int)(50 * fRatioCalc - 50) / 2;
 			}
 
@@ -537,7 +537,7 @@ public class AdsManager : MonoBehaviour
 	    display.Call("getMetrics", new object[] { displayMetrics });	
 	    float density = displayMetrics.Get<float>("density");
 
-		return (int)((float)size / density + 0.5f);
+		return (int)(size / density + 0.5f);
 	}
 	
 	/// <summary>
@@ -554,7 +554,7 @@ public class AdsManager : MonoBehaviour
 	    display.Call("getMetrics", new object[] { displayMetrics });	
 	    float density = displayMetrics.Get<float>("density");
 
-		return (float)density;
+		return density;
 	}
 
 	/// <summary>
@@ -645,27 +645,27 @@ public class AdsManager : MonoBehaviour
 	public void testBannerShow(string[] strArrArg)
 	{
 		// The argument is the 1-based banner number as text. int.Parse throws on anything else.
-		ctrlBannerView(int.Parse((string)strArrArg[0]), true);
+		ctrlBannerView(int.Parse(strArrArg[0]), true);
 	}
 	public void testBannerHide(string[] strArrArg)
 	{
-		ctrlBannerView(int.Parse((string)strArrArg[0]), false);
+		ctrlBannerView(int.Parse(strArrArg[0]), false);
 	}
 	
 	//アイコンの表示を全部トグルを操作
 	public void testIconShow(string[] strArrArg)
 	{
-		ctrlIconView(int.Parse((string)strArrArg[0]), true);
+		ctrlIconView(int.Parse(strArrArg[0]), true);
 	}
 	public void testIconHide(string[] strArrArg)
 	{
-		ctrlIconView(int.Parse((string)strArrArg[0]), false);
+		ctrlIconView(int.Parse(strArrArg[0]), false);
 	}
 	
 	/***********インタースティシャル関係************/
 	public void testIntersShow(string[] strArrArg)
 	{
-		switch((string)strArrArg[0])
+		switch(strArrArg[0])
 		{
 			case "imobile":
 				ctrlIntersView("imobile");
@@ -691,7 +691,7 @@ public class AdsManager : MonoBehaviour
 	/***********ウォール関係************/
 	public void testWallShow(string[] strArrArg)
 	{
-		switch((string)strArrArg[0])
+		switch(strArrArg[0])
 		{
 			case "AppliPromotion":
 				ctrlWallAdView("AppliPromotion");
