@@ -127,13 +127,9 @@ public class AdsLook	: MonoBehaviour
 		}
 
 		//改行の数を数えて表示行数を出す
-		var ltPrintCount = Enumerable.ToList<char>(
-			tstrCreateText.ToString() )
-			.Where(c => c.Equals('\n'));
-		
 		// Each AppendLine adds one '\n', so this equals the number of lines drawn. A trailing
 		// partial line would not be counted.
-		int iPrintLineCount = Enumerable.Count<char>(ltPrintCount );
+		int iPrintLineCount = tstrCreateText.ToString().Count(c => c.Equals('\n'));
 
 		//背景黒枠
 		UnityEngine.GUI.Box(

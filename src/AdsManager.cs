@@ -245,7 +245,7 @@ public class AdsManager : MonoBehaviour
 			strArrCsvText = LibCsvParser.CSVLoad(www.text);
 			// The version is stored only after a successful download, so a failed download is
 			// retried on the next launch.
-			PlayerPrefs.SetInt("AdRateVer", int.Parse(wwwVer.text));
+			PlayerPrefs.SetInt("AdRateVer", iNewFileVer);
 			PlayerPrefs.Save();
 		}
 

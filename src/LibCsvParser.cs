@@ -7,14 +7,12 @@ public class LibCsvParser : MonoBehaviour
 {
     public static string[,] CSVLoad(ref TextAsset csvtext) //ref 参照型 to 値型
     {
-        string[,] StrGrid = SplitCsvGrid(csvtext.text);
-        return StrGrid;
+        return SplitCsvGrid(csvtext.text);
     }
     
     public static string[,] CSVLoad(string csvtext) //ref 参照型 to 値型
     {
-        string[,] StrGrid = SplitCsvGrid(csvtext);
-        return StrGrid;
+        return SplitCsvGrid(csvtext);
     }
     
     /// <summary>
