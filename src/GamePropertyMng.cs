@@ -286,9 +286,8 @@ public class GamePropertyMng : MonoBehaviour
 	//その際に座標の微調整のための関数
 	public void setCharaPosData()
 	{
-		// Index i holds stage i+1, so level n reads arrS_CPDT[n-1]. The bound of 12 must match the
-		// array length of 12, or the loop throws or leaves stages unset.
-		for( int i = 0 ; i < 12 ; i++ )
+		// Index i holds stage i+1, so level n reads arrS_CPDT[n-1].
+		for( int i = 0 ; i < arrS_CPDT.Length ; i++ )
 		{
 			switch( (i+1) )
 			{
